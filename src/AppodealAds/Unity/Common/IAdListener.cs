@@ -1,0 +1,16 @@
+namespace AppodealAds.Unity.Common
+{
+    /// <summary>
+    /// Callbacks raised by the ad layer. FireRewardUser carries the reward amount.
+    /// </summary>
+    internal interface IAdListener
+    {
+        void FireRewardUser(int amount);
+        void FireAdLoaded();
+        void FireAdFailedToLoad(string message);
+        void FireAdOpened();
+        void FireAdClosing();
+        void FireAdClosed();
+        void FireAdLeftApplication();
+    }
+}
