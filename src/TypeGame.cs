@@ -34,11 +34,11 @@ public class TypeGame : MonoBehaviour {
 		// Easy stores 1 and Hard stores 0, which matches the check in Start.
 		SPlayerPrefs.SetInt ("Difficulty", 1);
 		AudioManager.instance.EfectSound(click);
-		ElvoroPlay.instance.LoadLevelFade ("Select Level");
+		RebonsPlay.instance.LoadLevelFade ("Select Level");
 	}
 	public void Hard () {
 		SPlayerPrefs.SetInt ("Difficulty", 0);
 		AudioManager.instance.EfectSound(click);
-		ElvoroPlay.instance.LoadLevelFade ("Select Level");
+		RebonsPlay.instance.LoadLevelFade ("Select Level");
 	}
 }

@@ -107,9 +107,9 @@ public class Upgrade : MonoBehaviour {
 
 	public void UpgradeStar () {
 		money=SPlayerPrefs.GetInt("Money");
-		// The spendable balance is Money minus ElvoroPlay.key. Only the price is deducted, so
+		// The spendable balance is Money minus RebonsPlay.key. Only the price is deducted, so
 		// the saved Money keeps that offset.
-		if (money-ElvoroPlay.key >= priceStar[levelStar]) {
+		if (money-RebonsPlay.key >= priceStar[levelStar]) {
 			money-=  priceStar[levelStar];
 			levelStar++;
 			SPlayerPrefs.SetInt("LevelStar" , levelStar);
@@ -118,10 +118,10 @@ public class Upgrade : MonoBehaviour {
 			shop.RefreshMoney();
 
 			AudioManager.instance.EfectSound (Buy);
-			ElvoroPlay.instance.LogEvent("Upgrade Star", 
+			RebonsPlay.instance.LogEvent("Upgrade Star", 
 			                             "Upgrade: "+ levelStar,
 			                             "Yes",
-			                             money-ElvoroPlay.key);
+			                             money-RebonsPlay.key);
 			
 		}
 		else {
@@ -133,7 +133,7 @@ public class Upgrade : MonoBehaviour {
 
 	public void UpgradeTri () {
 		money=SPlayerPrefs.GetInt("Money");
-		if (money-ElvoroPlay.key >= priceTri[levelTri]) {
+		if (money-RebonsPlay.key >= priceTri[levelTri]) {
 			money-=  priceTri[levelTri];
 			levelTri++;
 			SPlayerPrefs.SetInt("LevelTri" , levelTri);
@@ -142,10 +142,10 @@ public class Upgrade : MonoBehaviour {
 			shop.RefreshMoney();
 			
 			AudioManager.instance.EfectSound (Buy);
-			ElvoroPlay.instance.LogEvent("Upgrade Tri", 
+			RebonsPlay.instance.LogEvent("Upgrade Tri", 
 			                             "Upgrade: "+ levelTri,
 			                             "Yes",
-			                             money-ElvoroPlay.key);
+			                             money-RebonsPlay.key);
 
 		}
 		else {

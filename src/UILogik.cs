@@ -1,0 +1,55 @@
+using UnityEngine;
+
+public class UILogik : MonoBehaviour {
+
+	public static UILogik instance;
+	public int pause_level;
+	public float gold, silver; // секунды для золотой и серебряной медали
+	public GameObject win; // окно победы
+	float time; // время прохождения уровня
+
+	void Awake () {
+		instance = this;
+	}
+
+	void Update () {
+		time += Time.deltaTime;
+	}
+
+	public void AddMoney () {
+		SPlayerPrefs.SetInt ("Money", SPlayerPrefs.GetInt ("Money") + 1);
+	}
+
+	public void Kill (Vector3 position, Quaternion rotation) {
+		Instantiate (Resources.Load ("DeadPlayer"), position, rotation);
+		Invoke ("Restart", 1f); // перезапуск уровня через секунду
+	}
+
+	void Restart () {
+		Application.LoadLevel (Application.loadedLevel);
+	}
+
+	public void Finish () {
+		int level = Application.loadedLevel - 4;
+		string easy = SPlayerPrefs.GetInt ("Difficulty") == 0 ? string.Empty : "Easy";
+		float best = SPlayerPrefs.GetFloat ("TimeBestLevel" + easy + " " + level);
+		if (best == 0 || time < best)
+			SPlayerPrefs.SetFloat ("TimeBestLevel" + easy + " " + level, time);
+		int medal = time <= gold ? 3 : time <= silver ? 2 : 1;
+		if (medal > SPlayerPrefs.GetInt ("MedalLevel" + easy + " " + level))
+			SPlayerPrefs.SetInt ("MedalLevel" + easy + " " + level, medal);
+		SetLevelWin (level); // флаг следующего уровня
+		win.SetActive (true);
+		GetComponent<Share> ().ShareScore ();
+	}
+
+	/// <summary>
+	/// Sets the flag at index in LevelWin, or LevelWinEasy when the difficulty is easy.
+	/// </summary>
+	public static void SetLevelWin (int index) {
+		string key = SPlayerPrefs.GetInt ("Difficulty") == 0 ? "LevelWin" : "LevelWinEasy";
+		char[] levelWin = SPlayerPrefs.GetString (key).PadRight (60, '0').ToCharArray ();
+		levelWin [index] = '1';
+		SPlayerPrefs.SetString (key, new string (levelWin));
+	}
+}
