@@ -480,7 +480,7 @@ public class Shop : MonoBehaviour
                     angle = 324;
                     prize = 250;
                 }
-                else if (random >= 900 && random < 950)
+                else if (random >= 900 && random < 990)
                 {
                     angle = 180;
                     prize = 500;

@@ -44,12 +44,16 @@ public class UILogik : MonoBehaviour {
 	}
 
 	/// <summary>
-	/// Sets the flag at index in LevelWin, or LevelWinEasy when the difficulty is easy.
+	/// Sets the flag at index in LevelWin, or LevelWinEasy when the difficulty is easy. An empty
+	/// string starts as OpenLevel's default: levels 1, 21 and 41 open.
 	/// </summary>
 	public static void SetLevelWin (int index) {
 		string key = SPlayerPrefs.GetInt ("Difficulty") == 0 ? "LevelWin" : "LevelWinEasy";
-		char[] levelWin = SPlayerPrefs.GetString (key).PadRight (60, '0').ToCharArray ();
-		levelWin [index] = '1';
-		SPlayerPrefs.SetString (key, new string (levelWin));
+		string levelWin = SPlayerPrefs.GetString (key);
+		if (levelWin == string.Empty)
+			levelWin = "100000000000000000001000000000000000000010000000000000000000";
+		char[] flags = levelWin.ToCharArray ();
+		flags [index] = '1';
+		SPlayerPrefs.SetString (key, new string (flags));
 	}
 }

@@ -59,7 +59,8 @@ namespace UnityEngine {
 
 		internal GameObject (string name, bool inScene) {
 			this.name = name;
-			transform = AddComponent<RectTransform> ();
+			transform = new RectTransform { gameObject = this };
+			components.Add (transform);
 			if (inScene)
 				scene.Add (this);
 		}

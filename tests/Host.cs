@@ -20,6 +20,15 @@ public abstract class GameTest {
 		return new GameObject (name).AddComponent<T> ();
 	}
 
+	/// <summary>A shape as a level holds it: tagged Player, with a body, a sprite, a collider and an animator.</summary>
+	protected static Collider2D Shape (string name) {
+		GameObject shape = new GameObject (name) { tag = "Player" };
+		shape.AddComponent<Rigidbody2D> ();
+		shape.AddComponent<SpriteRenderer> ();
+		shape.AddComponent<Animator> ();
+		return shape.AddComponent<PolygonCollider2D> ();
+	}
+
 	protected static AudioClip Clip (string name) {
 		return new AudioClip { name = name };
 	}
