@@ -53,7 +53,8 @@ public class UILogik : MonoBehaviour {
 		if (levelWin == string.Empty)
 			levelWin = "100000000000000000001000000000000000000010000000000000000000";
 		char[] flags = levelWin.ToCharArray ();
-		flags [index] = '1';
+		if (index < flags.Length) // после последнего уровня открывать нечего
+			flags [index] = '1';
 		SPlayerPrefs.SetString (key, new string (flags));
 	}
 }

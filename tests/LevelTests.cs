@@ -202,6 +202,16 @@ public class LevelTests : GameTest {
 	}
 
 	[Fact]
+	public void FinishingTheLastLevelOpensNothingMoreAndShowsTheWin () {
+		Share share = Level (1);
+		Engine.Load ();
+		Application.loadedLevel = 64;
+		UILogik.instance.Finish ();
+		Assert.Equal (60, SPlayerPrefs.GetString ("LevelWin").Length);
+		Assert.True (share.win.activeSelf);
+	}
+
+	[Fact]
 	public void FinishOnEasyKeepsTheLowerTimeAndTheHigherMedal () {
 		Level (2);
 		SPlayerPrefs.SetInt ("Difficulty", 1);
