@@ -63,6 +63,7 @@ public class Pack2 : MonoBehaviour {
 	/// </summary>
 	public void ButtonOpenPack(Text Price){	//когда нажимаем кнопку покупки пака, то передаем цену пака из описания (Price)
 		int price = int.Parse (Price.text);
+		money = SPlayerPrefs.GetInt ("Money");
 		// The check uses the shown balance, while the stored money keeps the offset. For example,
 		// stored 150, key 50 and price 100 gives shown 100, which is affordable; stored becomes 50
 		// and shown becomes 0.

@@ -42,6 +42,7 @@ public class Pack4 : MonoBehaviour {
 
 	public void ButtonOpenPack(Text Price){	//когда нажимаем кнопку покупки пака, то передаем цену пака из описания (Price)
 		int price = int.Parse (Price.text);
+		money = SPlayerPrefs.GetInt ("Money");
 		if (money - RebonsPlay.key >= price) {	//если хватает денег на покачку
 			AudioManager.instance.EfectSound (Buy);	// звук игрового автомата
 			money -= price;							// отнимаем цену пака из денег

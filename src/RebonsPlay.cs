@@ -68,7 +68,7 @@ public class RebonsPlay : MonoBehaviour {
 	void ReportTime (string time, string board) {
 		float best = SPlayerPrefs.GetFloat (time);
 		if (best > 0) // лидерборд по имени, а не по порядку
-			Social.ReportScore ((long)(best * 1000), (string)typeof (GPGSlds).GetField (board).GetValue (null), (bool success) => { });
+			Social.ReportScore ((long)Mathf.Round (best * 1000), (string)typeof (GPGSlds).GetField (board).GetValue (null), (bool success) => { });
 	}
 
 	public void Achievement (int number) {

@@ -1,6 +1,7 @@
 // Stand-in for Google Play Games and the Social API it plugs into. Signing in succeeds once the
 // platform is activated, unless a run sets it offline. Reported progress and scores are kept per
-// id, and the achievement and leaderboard screens count how often they were asked for.
+// id while signed in and refused otherwise, and the achievement and leaderboard screens count how
+// often they were asked for.
 using System;
 using System.Collections.Generic;
 using UnityEngine.SocialPlatforms;
@@ -69,13 +70,15 @@ namespace GooglePlayGames {
 		}
 
 		public void ReportProgress (string achievementID, double progress, Action<bool> callback) {
-			this.progress [achievementID] = progress;
-			callback (true);
+			if (authenticated)
+				this.progress [achievementID] = progress;
+			callback (authenticated);
 		}
 
 		public void ReportScore (long score, string board, Action<bool> callback) {
-			scores [board] = score;
-			callback (true);
+			if (authenticated)
+				scores [board] = score;
+			callback (authenticated);
 		}
 
 		public void ShowAchievementsUI () => achievementsShown++;

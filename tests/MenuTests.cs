@@ -59,10 +59,10 @@ public class MenuTests : GameTest {
 
 	[Fact]
 	public void SignedInBestTimesReachTheirBoardsAndTheUIsShow () {
-		SPlayerPrefs.SetFloat ("TimeBestLevel 1", 12.5f);
+		SPlayerPrefs.SetFloat ("TimeBestLevel 1", 8.11f);
 		SPlayerPrefs.SetFloat ("TimeBestLevelEasy 60", 7.25f);
 		Menu menu = MenuScene ();
-		Assert.Equal (12500L, PlayGames.scores [GPGSlds.leaderboard_level_1]);
+		Assert.Equal (8110L, PlayGames.scores [GPGSlds.leaderboard_level_1]);
 		Assert.Equal (7250L, PlayGames.scores [GPGSlds.leaderboard_level_60_easy]);
 		Assert.Equal (2, PlayGames.scores.Count);
 		menu.Top ();
@@ -213,7 +213,9 @@ public class MenuTests : GameTest {
 	}
 
 	[Fact]
-	public void BuyingPack2AtTheShownBalanceOpensBothDifficulties () {
+	public void BuyingPack2AtTheShownBalanceOpensBothDifficultiesAndLeavesTooLittleForPack3 () {
+		Vkladka vkladka = VkladkaScene ();
+		dynamic other = Pack<Pack3> (150, 0);
 		Text price = Price ("100");
 		dynamic pack = Pack<Pack2> (150, 0);
 		pack.ButtonOpenPack (price);
@@ -223,6 +225,12 @@ public class MenuTests : GameTest {
 		Assert.True (Open (pack));
 		Assert.Equal (2, Pref ("Pack2") + Pref ("Pack2Easy"));
 		Assert.Equal (100.0, PlayGames.progress [GPGSlds.achievement_discovery]);
+		other.ButtonOpenPack (price);
+		Assert.Same (other.Block, LastSound);
+		Assert.True (vkladka.ShopDialog.activeSelf);
+		Assert.Equal ((0, "0"), (Shown, Balance));
+		Assert.False (Open (other));
+		Assert.Equal (0, Pref ("Pack3") + Pref ("Pack3Easy"));
 	}
 
 	[Fact]
