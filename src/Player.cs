@@ -56,7 +56,7 @@ public class Player : MonoBehaviour {
 			if (level < 41 || level > 60) {
 				player1image.sprite = treeangle;
 			} else
-				Anim1Player.SetInteger ("Pl1", 4);
+				Anim1Player.SetInteger ("Pl", 4);
 		} else {
 			// Disabled shapes are deactivated here. GameObject.Find skips inactive objects, so
 			// they cannot be found again later.
@@ -218,7 +218,7 @@ public class Player : MonoBehaviour {
 			Player2.SetActive (false);
 			Player1.transform.position = Player2.transform.position + move;		// позиция игрока 1 равна позиции игрока 2 + перемещение (для плюса)
 			player1image.rectTransform.localScale = new Vector3 (1,1,1);
-			player2image.rectTransform.localScale = new Vector3 (0.85f,0.85f,0.85f);
+			player2image.rectTransform.localScale = new Vector3 (0.8f,0.8f,0.8f);
 			player1image.color = Color.white;
 			player2image.color = Color.black;
 			tapButton = true;
@@ -229,7 +229,7 @@ public class Player : MonoBehaviour {
 			Player2.SetActive (true);
 			Player2.transform.position = Player1.transform.position;
 			player2image.rectTransform.localScale = new Vector3 (1,1,1);
-			player1image.rectTransform.localScale = new Vector3 (0.85f,0.85f,0.85f);
+			player1image.rectTransform.localScale = new Vector3 (0.8f,0.8f,0.8f);
 			player2image.color = Color.white;
 			player1image.color = Color.black;
 			tapButton = false;

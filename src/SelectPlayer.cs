@@ -54,6 +54,8 @@ public class SelectPlayer : MonoBehaviour
             SPlayerPrefs.SetInt("Circle", 1);
             select1 = 1;
             select2 = 1;
+            kub1 = 1;
+            circle1 = 1;
             SPlayerPrefs.SetInt("one", 1);
         }
 
@@ -346,6 +348,8 @@ public class SelectPlayer : MonoBehaviour
         {
             SPlayerPrefs.SetInt("Kub", 1);
             SPlayerPrefs.SetInt("Circle", 1);
+            SPlayerPrefs.SetInt("Star", 0);
+            SPlayerPrefs.SetInt("Treeangle", 0);
         }
     }
 

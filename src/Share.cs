@@ -89,7 +89,8 @@ public class Share: MonoBehaviour  {
 
 
 		byte[] dataToSave = screenTexture.EncodeToPNG();
-		string destination = System.IO.Path.Combine(Application.persistentDataPath, System.DateTime.Now.ToString("yyyy-MM-dd-HHmmss") + ".png");
+		Destroy(screenTexture);
+		string destination = System.IO.Path.Combine(Application.persistentDataPath, "share.png");
 		File.WriteAllBytes(destination, dataToSave);
 				
 		
@@ -106,7 +107,7 @@ public class Share: MonoBehaviour  {
 			intentObject.Call<AndroidJavaObject>("setType", "text/plain");
 			intentObject.Call<AndroidJavaObject>("putExtra", intentClass.GetStatic<string>("EXTRA_TEXT"), string.Empty + SMS);
 			intentObject.Call<AndroidJavaObject>("putExtra", intentClass.GetStatic<string>("EXTRA_SUBJECT"), "SUBJECT");
-			intentObject.Call<AndroidJavaObject>("setType", "image/jpeg");
+			intentObject.Call<AndroidJavaObject>("setType", "image/png");
 			
 			AndroidJavaClass unity = new AndroidJavaClass("com.unity3d.player.UnityPlayer");
 			AndroidJavaObject currentActivity = unity.GetStatic<AndroidJavaObject>("currentActivity");

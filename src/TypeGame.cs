@@ -11,8 +11,8 @@ public class TypeGame : MonoBehaviour {
 	void Start () {
 		difficulty = SPlayerPrefs.GetInt ("Difficulty");
 
-		// A stored 0 means hard and any other value easy. The selected button is drawn black with
-		// white text.
+		// A stored 0 means hard and any other value easy. The selected button is drawn white with
+		// black text.
 		if (difficulty == 0) {
 			hardImage.color=Color.white;
 			hardText.color=Color.black;

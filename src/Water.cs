@@ -35,12 +35,12 @@ public class Water : MonoBehaviour {
 				Rotate=Quaternion.Euler(-90, 0, 0);
 			}
 			else
-			if (angle<-angleWater && angle>-180-angleWater){
+			if (angle<-angleWater && angle>-180+Mathf.Abs(angleWater)){
 				YYY=0.5f;
 				Rotate=Quaternion.Euler(90, 0, 0);
 			}
 			else
-			if (angle>180-angleWater && angleWater>0 || angle<-180-angleWater && angleWater<0){
+			if (angle>180-angleWater && angleWater>0 || angle<-180+Mathf.Abs(angleWater)){
 				XXX=0.5f;
 				Rotate=Quaternion.Euler(0, -90, 0);
 			}

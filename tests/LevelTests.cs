@@ -117,7 +117,7 @@ public class LevelTests : GameTest {
 		Collider2D kub = Shape ("Kub");
 		Engine.Load ();
 		Engine.Frame ();
-		foreach (var (x, y, sx, sy) in new [] { (0f, 1.5f, 0f, 1f), (0, -1.5f, 0, -1), (2.5f, 0, 2, 0), (-2.5f, 0, -2, 0) }) {
+		foreach (var (x, y, sx, sy) in new [] { (0f, 1.5f, 0f, 1f), (0, -1.5f, 0, -1), (2.5f, 0, 2, 0), (-2.5f, 0, -2, 0), (-2.5f, -0.5f, -2, -0.5f) }) {
 			kub.transform.position = new Vector3 (x, y, 0);
 			Send (water, "OnTriggerEnter2D", kub);
 			GameObject drops = GameObject.Find ("WaterParticl(Clone)");
@@ -169,6 +169,7 @@ public class LevelTests : GameTest {
 		Engine.Load ();
 		Send (crystal, "OnTriggerStay2D", saw);
 		Assert.True (crystal);
+		Send (crystal, "OnTriggerStay2D", Kub);
 		Send (crystal, "OnTriggerStay2D", Kub);
 		Assert.Equal (1, Shown);
 		Assert.False (crystal);
@@ -279,7 +280,7 @@ public class LevelTests : GameTest {
 		Collider2D kub = Shape ("Kub");
 		Engine.Load ();
 		foreach (bool shown in new [] { false, true }) {
-			spikes.SendMessage ("OnTriggerStay2D", kub);
+			spikes.SendMessage ("OnTriggerEnter2D", kub);
 			Assert.Equal (shown, tutor.hint.activeSelf);
 		}
 		next.SendMessage ("OnTriggerStay2D", kub);

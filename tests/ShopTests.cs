@@ -249,7 +249,7 @@ public class ShopTests : GameTest {
 		Assert.Equal ("0110", Shapes);
 		select.Circle ();
 		select.DefaultSetting ();
-		Assert.StartsWith ("11", Shapes);
+		Assert.Equal ("1100", Shapes);
 	}
 
 	SelectPlayer select;
