@@ -1,4 +1,4 @@
-public static class GPGSlds
+public static class GPGSIds
 {
   public const string leaderboard_level_20 = "LEADERBOARD_LEVEL_20_ID";
   public const string leaderboard_level_21 = "LEADERBOARD_LEVEL_21_ID";

@@ -68,22 +68,22 @@ public class RebonsPlay : MonoBehaviour {
 	void ReportTime (string time, string board) {
 		float best = SPlayerPrefs.GetFloat (time);
 		if (best > 0) // лидерборд по имени, а не по порядку
-			Social.ReportScore ((long)Mathf.Round (best * 1000), (string)typeof (GPGSlds).GetField (board).GetValue (null), (bool success) => { });
+			Social.ReportScore ((long)Mathf.Round (best * 1000), (string)typeof (GPGSIds).GetField (board).GetValue (null), (bool success) => { });
 	}
 
 	public void Achievement (int number) {
 		string id = null;
 		switch (number) {
-		case 3: id = GPGSlds.achievement_discovery; break;
-		case 4: id = GPGSlds.achievement_star_time; break;
-		case 5: id = GPGSlds.achievement_army; break;
-		case 6: id = GPGSlds.achievement_stilyagi; break;
-		case 9: id = GPGSlds.achievement_pioneer; break;
-		case 10: id = GPGSlds.achievement_shopaholic; break;
-		case 11: id = GPGSlds.achievement_easy_money; break;
-		case 12: id = GPGSlds.achievement_the_lucky_one; break;
-		case 13: id = GPGSlds.achievement_nothing_more; break;
-		case 16: id = GPGSlds.achievement_your_friend_your_pal_your_squirrel; break;
+		case 3: id = GPGSIds.achievement_discovery; break;
+		case 4: id = GPGSIds.achievement_star_time; break;
+		case 5: id = GPGSIds.achievement_army; break;
+		case 6: id = GPGSIds.achievement_stilyagi; break;
+		case 9: id = GPGSIds.achievement_pioneer; break;
+		case 10: id = GPGSIds.achievement_shopaholic; break;
+		case 11: id = GPGSIds.achievement_easy_money; break;
+		case 12: id = GPGSIds.achievement_the_lucky_one; break;
+		case 13: id = GPGSIds.achievement_nothing_more; break;
+		case 16: id = GPGSIds.achievement_your_friend_your_pal_your_squirrel; break;
 		}
 		if (id != null)
 			Social.ReportProgress (id, 100.0, (bool success) => { });

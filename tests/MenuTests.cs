@@ -62,8 +62,8 @@ public class MenuTests : GameTest {
 		SPlayerPrefs.SetFloat ("TimeBestLevel 1", 8.11f);
 		SPlayerPrefs.SetFloat ("TimeBestLevelEasy 60", 7.25f);
 		Menu menu = MenuScene ();
-		Assert.Equal (8110L, PlayGames.scores [GPGSlds.leaderboard_level_1]);
-		Assert.Equal (7250L, PlayGames.scores [GPGSlds.leaderboard_level_60_easy]);
+		Assert.Equal (8110L, PlayGames.scores [GPGSIds.leaderboard_level_1]);
+		Assert.Equal (7250L, PlayGames.scores [GPGSIds.leaderboard_level_60_easy]);
 		Assert.Equal (2, PlayGames.scores.Count);
 		menu.Top ();
 		menu.Achivement ();
@@ -187,7 +187,7 @@ public class MenuTests : GameTest {
 		Assert.Equal ("15/15", pack.Zoloto.text);
 		Assert.True (Open (pack));
 		Assert.Equal ("10", Pref ("Pack2") + "" + Pref ("Pack2Easy"));
-		Assert.Equal (100.0, PlayGames.progress [GPGSlds.achievement_discovery]);
+		Assert.Equal (100.0, PlayGames.progress [GPGSIds.achievement_discovery]);
 	}
 
 	[Fact]
@@ -224,7 +224,7 @@ public class MenuTests : GameTest {
 		Assert.Equal ("0", Balance);
 		Assert.True (Open (pack));
 		Assert.Equal (2, Pref ("Pack2") + Pref ("Pack2Easy"));
-		Assert.Equal (100.0, PlayGames.progress [GPGSlds.achievement_discovery]);
+		Assert.Equal (100.0, PlayGames.progress [GPGSIds.achievement_discovery]);
 		other.ButtonOpenPack (price);
 		Assert.Same (other.Block, LastSound);
 		Assert.True (vkladka.ShopDialog.activeSelf);

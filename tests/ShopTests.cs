@@ -6,7 +6,7 @@ using AppodealAds.Unity.Api;
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
-using G = GPGSlds;
+using G = GPGSIds;
 
 public class ShopTests : GameTest {
 	[Fact]
