@@ -16,7 +16,7 @@ public class Move_Saw : MonoBehaviour {
 		end = transform.GetChild (0).position;//Назначение точки конца
 	}
 	void Start(){
-		Invoke ("RRR", Run);//старт через время
+		Invoke ("StartRun", Run);//старт через время
 	}
 	void Update(){
 		if((end-Saw.position).magnitude>(start-end).magnitude){//если пила прошла весь путь от старта до конца
@@ -31,7 +31,7 @@ public class Move_Saw : MonoBehaviour {
 			Saw.position += (end-start)/time*Time.deltaTime;//двигать из старта в конец
 		}
 	}
-	void RRR(){
+	void StartRun(){
 		run = true;
 	}
 }

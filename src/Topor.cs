@@ -13,7 +13,7 @@ public class Topor : MonoBehaviour
 
     void Start()
     {
-        Invoke("RRR", Run);
+        Invoke("StartRun", Run);
     }
 
     void FixedUpdate()
@@ -51,7 +51,7 @@ public class Topor : MonoBehaviour
 
     }
 
-    void RRR()
+    void StartRun()
     {
         run = true;
     }
