@@ -8,8 +8,8 @@ public class Water : MonoBehaviour {
 	Vector2 direct;
 	float angle;
 	float angleWater;
-	float YYY;
-	float XXX;
+	float offsetY;
+	float offsetX;
 	bool water = true;
 
 
@@ -26,33 +26,33 @@ public class Water : MonoBehaviour {
 			 angle = Mathf.Atan2(direct.y, direct.x)*Mathf.Rad2Deg;
 			// Reset here, so an angle that matches no side spawns the splash at the player's
 			// position.
-			XXX=0;
-			YYY=0;
+			offsetX=0;
+			offsetY=0;
 			// Between the two upper corner angles the player is above centre, so the splash goes
 			// half a unit lower.
 			if (angle>angleWater && angle<180-angleWater){
-				YYY=-0.5f;
+				offsetY=-0.5f;
 				Rotate=Quaternion.Euler(-90, 0, 0);
 			}
 			else
 			if (angle<-angleWater && angle>-180+Mathf.Abs(angleWater)){
-				YYY=0.5f;
+				offsetY=0.5f;
 				Rotate=Quaternion.Euler(90, 0, 0);
 			}
 			else
 			if (angle>180-angleWater && angleWater>0 || angle<-180+Mathf.Abs(angleWater)){
-				XXX=0.5f;
+				offsetX=0.5f;
 				Rotate=Quaternion.Euler(0, -90, 0);
 			}
 			else
 			if (angle<angleWater && angleWater>0 || angle>angleWater && angleWater<0){
-				XXX=-0.5f;
+				offsetX=-0.5f;
 				Rotate=Quaternion.Euler(0, 90, 0);
 			}
 			
 			AudioManager.instance.EfectSound (Bryz);
 		Instantiate (Resources.Load ("WaterParticl"), 
-		             new Vector3 (coll.transform.position.x+XXX, coll.transform.position.y+YYY, -2), Rotate);
+		             new Vector3 (coll.transform.position.x+offsetX, coll.transform.position.y+offsetY, -2), Rotate);
 		water = false;
 		}
 	}
