@@ -1,5 +1,4 @@
 using UnityEngine;
-using System.Collections.Generic;
 using UnityEngine.UI;
 
 public class Dialog : MonoBehaviour {
@@ -8,7 +7,6 @@ public class Dialog : MonoBehaviour {
 	public Text yes, no, later;
 	public Image fon;// задний цвет
 	Color Super; //диалоговый цвет
-	static Dictionary<string, int> qh;
 
 	void Start () { // выбор языка и текст для диалогового окна
 		switch (this.name) {
