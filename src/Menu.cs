@@ -78,13 +78,12 @@ public class Menu : MonoBehaviour {
 	public void Sound(){//звуковой эффект (кликабельный)
 		AudioManager.instance.EfectSound(click);
 		OnOff = !OnOff;//переключано значения
-		bool a = OnOff;
-		if (a == false) {
+		if (OnOff == false) {
 			SPlayerPrefs.SetInt ("Sound", 1);
 			Imager.sprite = Off;//назначение спрайта
 			sound.localScale = new Vector3 (0.8f, 1, 1);//размеры звука
 			AudioListener.volume = 0 ;//реальный звук
-		} else if (a == true) {
+		} else if (OnOff == true) {
 			SPlayerPrefs.SetInt ("Sound", 0);
 			Imager.sprite = On;
 			sound.localScale = new Vector3 (1, 1, 1);

@@ -122,8 +122,7 @@ public class Share: MonoBehaviour  {
     {
         win.SetActive(true);
         share.SetActive(false);
-        int Mon;
-        Mon = SPlayerPrefs.GetInt("Money");
+        int Mon = SPlayerPrefs.GetInt("Money");
         if (RebonsPlay.instance.ShareTime()) {
             SPlayerPrefs.SetInt("Money", Mon + 50);
         }
