@@ -26,8 +26,8 @@ public class Move_object : MonoBehaviour {
 		line = GetComponent <LineRenderer>();//получить линию
 		pl = GameObject.Find ("UI").GetComponent<Player> ();//назначить UI
 		platforma = gameObject.transform;//получить трансформ
-		start = (Vector2)transform.position;//точка старта
-		end = (Vector2)transform.GetChild (0).position;//точка конца
+		start = transform.position;//точка старта
+		end = transform.GetChild (0).position;//точка конца
 		line.SetPosition (0, (Vector3)start+zero);//назначение начала
 		line.SetPosition (1, (Vector3)end+zero);//назначение конца
 		platform = gameObject.GetComponent<Rigidbody2D> ();//назначение физики
