@@ -65,8 +65,8 @@ public class RebonsPlay : MonoBehaviour {
 		}
 	}
 
-	void ReportTime (string time, string board) {
-		float best = SPlayerPrefs.GetFloat (time);
+	void ReportTime (string timeKey, string board) {
+		float best = SPlayerPrefs.GetFloat (timeKey);
 		if (best > 0) // лидерборд по имени, а не по порядку
 			Social.ReportScore ((long)Mathf.Round (best * 1000), (string)typeof (GPGSIds).GetField (board).GetValue (null), (bool success) => { });
 	}
